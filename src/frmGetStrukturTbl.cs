@@ -218,11 +218,9 @@ namespace AppFullHelp
                                 }
 
                                 bool isNullable = false;
-                                // The nullable flag and the validation word come from one test: an
-                                // empty IS_NULLABLE gives "nullable", anything else gives
-                                // "required". So "NO" and "YES" both give required and
-                                // nullable(false).
-                                if (row1["IS_NULLABLE"].ToString() == "")
+                                // The nullable flag and the validation word come from one test:
+                                // IS_NULLABLE "YES" gives "nullable", "NO" gives "required".
+                                if (row1["IS_NULLABLE"].ToString() == "YES")
                                 {
                                     isNullable = true;
                                     // strColumnDesc is cleared for each column, so SetColumnDes
