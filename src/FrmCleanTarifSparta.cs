@@ -15,7 +15,7 @@ namespace AppFullHelp
         private Button button1;
         private TextBox textBox1;
 
-        string strCon = "server=10.65.0.4;user=john;database=db_spartav2;password=<password>";
+        string strCon = Properties.Settings.Default.strConSparta;
 
         private System.ComponentModel.IContainer components = null;
 

@@ -18,7 +18,7 @@ namespace AppFullHelp
         AppFullHelp.pegawai.Pegawai pegawai;
 
         string strCon = "server=localhost;user=root;database=db_backofficedev;password=";
-        string strConHadir = "server=10.10.1.19;user=jane;database=db_hadir;password=<password>";
+        string strConHadir = Properties.Settings.Default.strConHadir;
         private TextBox textBox1;
         private Button button2;
         private Button button1;
@@ -157,7 +157,7 @@ namespace AppFullHelp
                 // cannot apply.
                 if (pegawai.EmailPribadi != "")
                 {
-                    emailCheck = pegawai.EmailPribadi.Substring(pegawai.EmailPribadi.Length - 9);
+                    emailCheck = pegawai.EmailPribadi.Substring(pegawai.EmailPribadi.Length - 13);
                 }
 
                 // The personal address is used as the office address only when the lookup returned

@@ -12,5 +12,23 @@ namespace AppFullHelp.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("server=localhost;user=john;database=db_spartav2;password=<password>")]
+        public string strConSparta {
+            get {
+                return ((string)(this["strConSparta"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("server=localhost;user=jane;database=db_hadir;password=<password>")]
+        public string strConHadir {
+            get {
+                return ((string)(this["strConHadir"]));
+            }
+        }
     }
 }

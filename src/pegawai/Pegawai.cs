@@ -201,8 +201,7 @@ namespace AppFullHelp.pegawai
 
         /// <summary>
         /// Splits a full name at the first space: "Budi Santoso Putra" gives namaDepan "Budi" and
-        /// namaBelakang " Santoso Putra", with a leading space from the join in the loop. With two
-        /// words there is no leading space. Returns false and leaves both refs unchanged for an
+        /// namaBelakang "Santoso Putra". Returns false and leaves both refs unchanged for an
         /// empty string; a null name throws on Split.
         /// </summary>
         public bool GetNamaPegawai(string nama, ref string namaDepan, ref string namaBelakang)
@@ -233,7 +232,7 @@ namespace AppFullHelp.pegawai
                         i += 1;
                         if (i > 1)
                         {
-                            nmBlkng += " " + item;
+                            nmBlkng += (i > 2 ? " " : "") + item;
                         }
                     }
                 }
