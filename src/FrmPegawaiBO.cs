@@ -157,7 +157,7 @@ namespace AppFullHelp
                 // cannot apply.
                 if (pegawai.EmailPribadi != "")
                 {
-                    emailCheck = pegawai.EmailPribadi.Substring(pegawai.EmailPribadi.Length - 13);
+                    emailCheck = pegawai.EmailPribadi.Substring(Math.Max(0, pegawai.EmailPribadi.Length - 13));
                 }
 
                 // The personal address is used as the office address only when the lookup returned

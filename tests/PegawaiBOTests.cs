@@ -25,7 +25,8 @@ namespace AppFullHelp.Tests
                 INSERT INTO siasn_pns_data_utama (id, nipBaru, nama, tglLahir, agama, statusPegawai, email, jenisKelamin, nik, tmtPensiun, tglMeninggal) VALUES
                     ('a', '199001012015011001', 'Budi Santoso Putra', '31-12-1990', 'Hindu', 'CPNS', 'budi@alrovik.go.id', 'M', '3201', '01-01-2048', NULL),
                     ('b', '198502022010012002', 'Siti Aminah', '02-02-1985', 'Islam', 'PNS', 'siti@mail.com', 'F', '3202', NULL, NULL),
-                    ('c', '197003032000031003', 'Ahmad', '03-03-1970', 'Islam', 'PNS', NULL, 'M', '3203', NULL, NULL)");
+                    ('c', '197003032000031003', 'Ahmad', '03-03-1970', 'Islam', 'PNS', NULL, 'M', '3203', NULL, NULL),
+                    ('d', '198804042012042004', 'Dewi Lestari', '04-04-1988', 'Islam', 'PNS', 'ab@gmail.com', 'F', '3204', NULL, NULL)");
 
             Assert.Equal(new[] { "OK" }, Ui.Click(form, "button1"));
             Assert.Equal(new[] { "Finish" }, Ui.Click(form, "button2"));
@@ -37,6 +38,7 @@ namespace AppFullHelp.Tests
             Assert.Equal(new[] {
                 "0|197003032000031003|Ahmad||1970-03-03|Islam|1|||L|0|||3203",
                 "1|198502022010012002|Siti|Aminah|1985-02-02|Islam|1|siti@kantor.alrovik.go.id|siti@mail.com|P|0|||",
+                "0|198804042012042004|Dewi|Lestari|1988-04-04|Islam|1||ab@gmail.com|P|0|||3204",
                 "0|199001012015011001|Budi|Santoso Putra|1990-12-31|Hindu|2|budi@alrovik.go.id|budi@alrovik.go.id|L|77|2048-01-01||3201" }, rows);
         }
     }
