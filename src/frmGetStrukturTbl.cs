@@ -15,6 +15,11 @@ namespace AppFullHelp
         string dbName = "db_backoffice";
         string strCon = "";
         string strColumnDesc = "";
+        readonly System.Collections.Generic.Dictionary<string, string> laravelTypes = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "varchar", "string" }, { "tinyint", "tinyInteger" }, { "smallint", "smallInteger" },
+            { "mediumint", "mediumInteger" }, { "int", "integer" }, { "bigint", "bigInteger" }
+        };
 
         protected override void Dispose(bool disposing)
         {
@@ -28,7 +33,7 @@ namespace AppFullHelp
         public frmGetStrukturTbl()
         {
             InitializeComponent();
-            strCon = "server=localhost;user=root;database=" + dbName + ";password=''";
+            strCon = Properties.Settings.Default.strConStruktur + ";database=" + dbName;
 
         }
 
@@ -157,11 +162,11 @@ namespace AppFullHelp
                             string maxLengthAttribute = "";
                             string typeAttribute = "";
 
-                            // Check if the column type contains any of the specified strings
+                            // Check if the column type is one of the specified types
                             string[] typesToCheck = { "tinyint", "smallint", "mediumint", "int", "bigint", "float", "double", "decimal" };
-                            // Contains is a substring test, so any type whose name includes "int",
-                            // e.g. "point", also gets a number input.
-                            if (typesToCheck.Any(columnType.Contains))
+                            // The type name before "(" or " unsigned" must be one of them, so
+                            // e.g. "point" gets no number input.
+                            if (typesToCheck.Contains(columnType.Split('(', ' ')[0]))
                             {
                                 typeAttribute = " type=\"number\" ";
                             }
@@ -185,13 +190,21 @@ namespace AppFullHelp
                             {
                                 ModelBuilder.CreateColumn(columnName);
 
+                                // Blueprint has no varchar or int methods; these are its names
+                                // for those types. A decimal keeps its precision and scale.
+                                string columnMethod = columnType.Split('(', ' ')[0];
+                                if (laravelTypes.ContainsKey(columnMethod))
+                                {
+                                    columnMethod = laravelTypes[columnMethod];
+                                }
+
                                 if (columnLength == "")
                                 {
-                                    tableColumn = " $table->" + columnType.Split('(')[0] + "(" + columnName + ")";
+                                    tableColumn = " $table->" + columnMethod + "('" + columnName + "'" + (columnMethod == "decimal" ? "," + columnType.Split('(', ')')[1] : "") + ")";
                                 }
                                 else
                                 {
-                                    tableColumn = " $table->" + columnType.Split('(')[0] + "(" + columnName + "," + columnLength + ")";
+                                    tableColumn = " $table->" + columnMethod + "('" + columnName + "'," + columnLength + ")";
                                 }
 
                                 // Index 16 is read by position, unlike the named columns below; it
@@ -288,11 +301,11 @@ namespace AppFullHelp
                                             // type keeps the definition built above.
                                             if (columnType.Split('(')[0] == "int")
                                             {
-                                                tableColumn = " $table->unsignedInteger(" + columnName + ")";
+                                                tableColumn = " $table->unsignedInteger('" + columnName + "')";
                                             }
                                             if (columnType.Split('(')[0] == "bigint")
                                             {
-                                                tableColumn = " $table->unsignedBigInteger(" + columnName + ")";
+                                                tableColumn = " $table->unsignedBigInteger('" + columnName + "')";
                                             }
 
                                             // The typed key column is written to the migration now
@@ -364,9 +377,7 @@ namespace AppFullHelp
                                     }
                                 }
 
-                                // Rows end with "\n", while the header and table title lines use
-                                // Environment.NewLine.
-                                strStruct = strStruct + columnName + "\t" + columnType + "\t" + isPrimaryKey.ToString() + "\t" + isForeignKey.ToString() + "\t" + isAutoIncrement.ToString() + "\t" + isNullable.ToString() + "\t" + defaultValue + "\t" + columnComment + "\t" + refTable + "\t" + refColumn + "\n";
+                                strStruct = strStruct + columnName + "\t" + columnType + "\t" + isPrimaryKey.ToString() + "\t" + isForeignKey.ToString() + "\t" + isAutoIncrement.ToString() + "\t" + isNullable.ToString() + "\t" + defaultValue + "\t" + columnComment + "\t" + refTable + "\t" + refColumn + Environment.NewLine;
 
 
                             }
@@ -445,7 +456,7 @@ namespace AppFullHelp
                             dataMigration.CreateColumn(tableColumn);
                         }
 
-                        strStruct = strStruct + "\n\n";
+                        strStruct = strStruct + Environment.NewLine + Environment.NewLine;
 
                         // Output goes to a "laravel" folder under the startup path; it was emptied
                         // before this loop, so each run replaces the files from the last one.
@@ -467,7 +478,7 @@ namespace AppFullHelp
                 }
 
                 // The connection is closed when the export ends, so a second export needs Open
-                // Connection first; after a failure it stays open.
+                // Connection first; after a failure it stays open until the next Open Connection.
                 dbCon.Close();
                 textBox1.Text = strStruct;
 
@@ -480,12 +491,13 @@ namespace AppFullHelp
 
         /// <summary>
         /// Opens the connection kept in dbCon and binds the table list to the grid so rows can be
-        /// selected. Each click makes a new connection without closing the previous one.
+        /// selected. Each click first releases the connection of the click before.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
             try
             {
+                dbCon?.Dispose();
                 dbCon = new MySqlConnection(strCon);
                 dbCon.Open();
 

@@ -41,8 +41,9 @@ namespace AppFullHelp.Tests
 
             string migration = Directory.GetFiles(Path.Combine(Application.StartupPath, "laravel", "migrations"), "*_create_karyawan_table.php").Single();
             string text = File.ReadAllText(migration);
-            Assert.Contains("$table->varchar(email,100)->nullable(true);", text);
-            Assert.Contains("$table->unsignedBigInteger(unit_kerja_id);", text);
+            Assert.Contains("$table->string('email',100)->nullable(true);", text);
+            Assert.Contains("$table->decimal('gaji',12,2)->nullable(false);", text);
+            Assert.Contains("$table->unsignedBigInteger('unit_kerja_id');", text);
             Assert.Contains("$table->foreign('unit_kerja_id')->references('id')->on('unit_kerja')->onUpdate('cascade');", text);
 
             string model = Read("Models/Karyawan.php");
@@ -61,7 +62,9 @@ namespace AppFullHelp.Tests
             Assert.Contains("id=\"nip\" name = \"nip\"maxlength = \"18\"", create);
             Assert.Contains(" type=\"number\" id=\"gaji\"", create);
             Assert.Contains("{{ (old('unit_kerja_id') ?? $karyawan->unit_kerja_id)  == $data->id", Read("resources/karyawan/edit.blade.php"));
-            Assert.Contains("<th>unit_kerja_id</th>", Read("resources/karyawan/index.blade.php"));
+            string index = Read("resources/karyawan/index.blade.php");
+            Assert.Contains("<th>unit_kerja_id</th>", index);
+            Assert.Contains("url: '{{ route(\"karyawan.datatable\") }}',", index);
             Assert.Contains("route('unit-kerja.store')", Read("resources/unit-kerja/create.blade.php"));
         }
 

@@ -30,5 +30,14 @@ namespace AppFullHelp.Properties {
                 return ((string)(this["strConHadir"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("server=localhost;user=root;password=''")]
+        public string strConStruktur {
+            get {
+                return ((string)(this["strConStruktur"]));
+            }
+        }
     }
 }

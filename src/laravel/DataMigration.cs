@@ -25,8 +25,7 @@ namespace AppFullHelp.laravel
         public string ColumnDetail = "";
         /// <summary>
         /// The first column gets no tabs because the template already indents the first line; later
-        /// ones get three tabs. ColumnDetail is never cleared here, so columns build up across
-        /// tables.
+        /// ones get three tabs. CreateTable clears ColumnDetail, so the next table starts empty.
         /// </summary>
         public void CreateColumn(string column)
         {
@@ -74,6 +73,8 @@ namespace AppFullHelp.laravel
             "\r\n" + "    }" +
             "\r\n" + "}" +
             "\r\n";
+            // Cleared after the text is built so the next migration starts with no columns.
+            ColumnDetail = "";
 
             string filePath = pathFile + "/migrations";
             if (!Directory.Exists(filePath))

@@ -269,7 +269,7 @@ namespace AppFullHelp.laravel
             info: true,
             autoWidth: false,
             ajax: {
-                url: '{{ route(""" + replaceCharStrip(TableName) + @""".datatable"") }}',
+                url: '{{ route(""" + replaceCharStrip(TableName) + @".datatable"") }}',
                 type: 'POST',
                 headers: {
                     'X-CSRF-TOKEN': '{{ csrf_token() }}'
