@@ -17,7 +17,7 @@ namespace AppFullHelp
 
         AppFullHelp.pegawai.Pegawai pegawai;
 
-        string strCon = "server=localhost;user=root;database=db_backofficedev;password=";
+        string strCon = Properties.Settings.Default.strConBackOfficeDev;
         string strConHadir = Properties.Settings.Default.strConHadir;
         private TextBox textBox1;
         private Button button2;
@@ -32,12 +32,15 @@ namespace AppFullHelp
 
         /// <summary>
         /// Opens two connections. dbCon serves both source reads and pegawai writes, and dbConHadir
-        /// is used only to look up the office e-mail.
+        /// is used only to look up the office e-mail. Each click first releases the connections of
+        /// the click before.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
             try
             {
+                dbCon?.Dispose();
+                dbConHadir?.Dispose();
                 dbCon = new MySqlConnection(strCon);
                 dbCon.Open();
 
@@ -53,8 +56,8 @@ namespace AppFullHelp
         }
 
         /// <summary>
-        /// Returns the pegawai ids matching a NIP. Both no match and an error give an empty table,
-        /// which leads the caller to insert.
+        /// Returns the pegawai ids matching a NIP. No match gives an empty table, which leads the
+        /// caller to insert; an error is passed on, so a failed lookup inserts no duplicate.
         /// </summary>
         private System.Data.DataTable CheckPegawai(string nip)
         {
@@ -74,9 +77,9 @@ namespace AppFullHelp
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-
+                throw;
             }
 
             return dt;
@@ -206,8 +209,8 @@ namespace AppFullHelp
                 }
             }
 
-            // Only dbCon is closed here, while dbConHadir stays open.
             dbCon.Close();
+            dbConHadir.Close();
             
             MessageBox.Show("Finish");
         }

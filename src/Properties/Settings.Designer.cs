@@ -39,5 +39,14 @@ namespace AppFullHelp.Properties {
                 return ((string)(this["strConStruktur"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("server=localhost;user=root;database=db_backofficedev;password=")]
+        public string strConBackOfficeDev {
+            get {
+                return ((string)(this["strConBackOfficeDev"]));
+            }
+        }
     }
 }

@@ -276,6 +276,8 @@ namespace AppFullHelp.pegawai
             }
             catch (Exception)
             {
+                // A failed lookup must not pass for "no row": the callers' catch gives their default.
+                throw;
             }
 
             return dt;
